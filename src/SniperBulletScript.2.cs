@@ -1,0 +1,83 @@
+using UnityEngine;
+
+public class SniperBulletScript : MonoBehaviour {
+
+	// Use this for initialization
+	public GameObject BulletModel;
+	public GameObject BloodSplat;
+	public Vector3 endPoint=Vector3.zero;
+	float speed=90f;
+
+
+	// Update is called once per frame
+
+	void Update () {
+
+		// Spins only the visual model, so the body's travel direction is unaffected.
+		BulletModel.transform.Rotate (0,0,-15);
+		Debug.Log ("in sniper bullt update"+ endPoint);
+		
+		// Vector3.zero means no target yet; the bullet stays put until endPoint is set.
+		if (endPoint!=Vector3.zero)
+		{
+			// Moves 90 units per scaled second, so it slows when timeScale is lowered after a hit.
+			transform.position= Vector3.MoveTowards(gameObject.transform.position,endPoint,Time.deltaTime*speed) ;
+
+			Debug.Log("in sniper bullt after move towards");
+		}
+	}
+	void OnCollisionEnter (Collision collider)
+	{
+		Debug.Log("name of fighter collider is "+ collider.gameObject.tag);
+		if(collider.gameObject.tag =="IslandEnemy")
+		{
+			// The isDestroyed check stops a second bullet from re-running the death sequence.
+			if (!collider.gameObject.GetComponent<NavmeshAgentScript>().isDestroyed)
+			{
+				Debug.Log("coming inside death...");
+				collider.gameObject.GetComponent<NavmeshAgentScript>().isDestroyed=true;
+				collider.gameObject.GetComponent<NavmeshAgentScript>().isHeadShot=true;
+				collider.gameObject.GetComponent<NavmeshAgentScript>().SendMessage("InitailaizeDeath");
+				// The two-second delay lets the death animation play before removal.
+				Destroy (collider.gameObject.GetComponentInParent<NavmeshAgentScript>().gameObject,2f);
+			}
+			GameObject splatInstatiate;
+		    // Effects run on any hit on this tag, even an already dead enemy.
+		    splatInstatiate =Instantiate(BloodSplat,collider.contacts[0].point,Quaternion.identity) as GameObject;
+			GameObject.Find ("PoliceCar").GetComponent<PoliceBoatSelection>().BackToSniperView();
+			// Slow motion at 0.3 after a hit; isGameSlow also pauses the wave countdown.
+			Time.timeScale = 0.3f;
+			Constants.isGameSlow =true ;
+			Destroy (gameObject) ;
+			// The splat's 0.3 s lifetime is scaled time, about 1 s real at 0.3 timescale.
+			Destroy (splatInstatiate,.3f) ;
+		}
+
+		if(collider.gameObject.tag =="BoatEnemy")
+		{
+            if (!collider.gameObject.GetComponent<BoatEnemyAIscript>().isDestroyed)
+            {
+				collider.gameObject.GetComponent<BoatEnemyAIscript>().isDestroyed=true;
+				collider.gameObject.GetComponent<BoatEnemyAIscript>().isHeadShot = true;
+                collider.gameObject.GetComponent<BoatEnemyAIscript>().SendMessage("InitailaizeDeath");
+
+				// Re-enables waypoint movement on the parent boat so the wreck keeps drifting
+				// during its death delay.
+				collider.gameObject.GetComponentInParent<Way_Points>().enabled=true;
+
+			    Destroy(collider.gameObject.GetComponentInParent<BoatEnemyAIscript>().gameObject,2f);
+              }
+		   GameObject splatInstatiate;
+		   splatInstatiate =Instantiate(BloodSplat,collider.contacts[0].point,Quaternion.identity) as GameObject;
+			
+		   GameObject.Find ("PoliceCar").GetComponent<PoliceBoatSelection>().BackToSniperView();
+		
+		   Time.timeScale = 0.3f;
+		   Constants.isGameSlow =true ;
+		   Destroy (gameObject) ;
+		   Destroy (splatInstatiate,.3f) ;
+		}
+
+	}
+
+}
