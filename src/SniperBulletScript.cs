@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The visible sniper tracer only; damage is already done by the raycast in GunFireScriptSniper.
