@@ -164,14 +164,14 @@ namespace UnityEngine {
 		internal static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation) {
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(original, null, map);
-			copy.transform.position = position;
-			copy.transform.rotation = rotation;
 			foreach (KeyValuePair<Object, Object> p in map.Where(p => p.Key is Component).ToList())
 				for (Type t = p.Key.GetType(); t != typeof(Object); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						if (f.IsNotSerialized || (!f.IsPublic && t.Assembly != typeof(Object).Assembly && !f.IsDefined(typeof(SerializeField)))) continue;
 						f.SetValue(p.Value, Remap(f.GetValue(p.Key), map));
 					}
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			foreach (MonoBehaviour b in copy.GetComponentsInChildren<MonoBehaviour>()) Wake(b);
 			return copy;
 		}
