@@ -14,10 +14,12 @@ public class PoliceBoatSelection : MonoBehaviour {
         if (PlayerPrefs.GetInt(Constants.PLAYER_PREF_CURRENT_LEVEL_WEAPON) == 0)
         {
             BoatWithMachineGun.SetActive(true);
+            Constants.isMachineGun = true;
         }
         else
         {
             BoatWithSniperGun.SetActive(true);
+            Constants.isSniperGun = true;
         }
 	}
 	

@@ -4,7 +4,7 @@ public class ScreenShotScript : MonoBehaviour {
 
 	// Use this for initialization
 	string folderPath ;
-	string filename;
+	string filename = "ScreenShot";
 	void Start () {
 		folderPath = Application.dataPath ;
 		

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-public class SniperBulletScript : MonoBehaviour {
+public partial class SniperBulletScript : MonoBehaviour {
 
 	// Use this for initialization
 	public GameObject BulletModel;
-	public GameObject BloodSplat;
-	public Vector3 endPoint=Vector3.zero;
 	float speed=90f;
 
 
@@ -20,6 +18,9 @@ public class SniperBulletScript : MonoBehaviour {
 		// Vector3.zero means no target yet; the bullet stays put until endPoint is set.
 		if (endPoint!=Vector3.zero)
 		{
+			// At 17000 units per second it covers about 280 units in a 60 fps frame, so most shots
+			// arrive in one frame.
+			transform.position = Vector3.MoveTowards(transform.position, endPoint, 17000 * Time.deltaTime);
 			// Moves 90 units per scaled second, so it slows when timeScale is lowered after a hit.
 			transform.position= Vector3.MoveTowards(gameObject.transform.position,endPoint,Time.deltaTime*speed) ;
 

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The visible sniper tracer only; damage is already done by the raycast in GunFireScriptSniper.
+/// The sniper bullet: flies to endPoint and, on hitting a soldier, kills it (the head-shot kill; see SniperBulletScript.2.cs).
 /// </summary>
-public class SniperBulletScript : MonoBehaviour {
+public partial class SniperBulletScript : MonoBehaviour {
 
 	public float power = 100;
 	float Radius = 5f;
@@ -34,11 +34,4 @@ public class SniperBulletScript : MonoBehaviour {
 
 	}
 
-	void Update () {
-		// At 17000 units per second it covers about 280 units in a 60 fps frame, so most shots
-		// arrive in one frame.
-		transform.position = Vector3.MoveTowards(transform.position, endPoint, 17000 * Time.deltaTime);
-
-
-	}
 }

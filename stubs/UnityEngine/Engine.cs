@@ -54,6 +54,8 @@ namespace UnityEngine {
 			Input.Next(); Input.Next();
 			Application.loadedLevel = -1; Application.loadedLevelName = null;
 			SetScreen(800, 480);
+			Application.platform = RuntimePlatform.LinuxPlayer;
+			Application.dataPath = Path.Combine(AppContext.BaseDirectory, "Data");
 			GUI.skin = null;
 		}
 		static void Clear() {
