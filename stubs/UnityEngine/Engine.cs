@@ -205,7 +205,7 @@ namespace UnityEngine {
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1;
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
+		internal static float unscaledTime { get; set; }
 		public static float timeSinceLevelLoad { get; internal set; }
 	}
 

@@ -45,7 +45,7 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null ? !prefab : transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null ? !prefab : transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
 
 		internal Component Attach(Type t) {
@@ -114,7 +114,7 @@ namespace UnityEngine {
 
 	public class Behaviour : Component {
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
+		internal bool isActiveAndEnabled { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -139,10 +139,10 @@ namespace UnityEngine {
 			if (p != null) p.children.Add(this);
 			position = pos; rotation = rot;
 		}
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
+		internal Transform root { get { return _parent == null ? this : _parent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
+		internal Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
 		public Vector3 position {
 			get { return _parent == null ? localPosition : _parent.TransformPoint(localPosition); }
 			set { localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
@@ -154,8 +154,8 @@ namespace UnityEngine {
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p) {
+		internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+		internal Vector3 InverseTransformPoint(Vector3 p) {
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(l.x / s.x, l.y / s.y, l.z / s.z);
 		}

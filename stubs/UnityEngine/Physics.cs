@@ -26,7 +26,7 @@ namespace UnityEngine {
 	public class Collider : Component {
 		public bool enabled = true, isTrigger;
 		internal virtual Bounds Local { get { return new Bounds(Vector3.zero, Vector3.one); } }
-		public Bounds bounds {
+		internal Bounds bounds {
 			get {
 				Bounds l = Local, b = new Bounds(transform.TransformPoint(l.center), Vector3.zero);
 				for (int i = 0; i < 8; i++)
@@ -34,7 +34,7 @@ namespace UnityEngine {
 				return b;
 			}
 		}
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+		internal Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
 	}
 	public class BoxCollider : Collider {
@@ -51,7 +51,8 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity = Vector3.zero;
 		public float mass = 1;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
+		internal bool useGravity = true;
 	}
 
 	public struct RaycastHit {
@@ -72,7 +73,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		internal static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static IEnumerable<Collider> Colliders() { return Engine.Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToList(); }
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity); }

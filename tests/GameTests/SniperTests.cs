@@ -24,15 +24,16 @@ public class SniperTests : SceneTest {
 		return n;
 	}
 
-	[Fact]
-	public void J6_BodyShotAlertsAndKillsHeadShotBulletKills() {
+	/// <summary>The rifle with its bullet prefab and the scene objects it messages, ready to fire.</summary>
+	static GameObject Rifle(out Camera cam, out GameObject timer) {
 		Make("SoundManager").AddComponent<AudioSource>().gameObject.AddComponent<SoundManagerScript>();
 		Make("Broadcaster").AddComponent<EventBroadcaster>();
 		Make("GameController");
 		PoliceBoatSelection police = Make("PoliceCar").AddComponent<PoliceBoatSelection>();
 		police.BoatWithMachineGun = police.BoatWithSniperGun = Make("Boat");
-		Camera cam = Cam("Main Camera", new Vector3(20, 0.5f, 0), "MainCamera");
-		GameObject bullet = P("Bullet"), timer = TimerPrefab();
+		cam = Cam("Main Camera", new Vector3(20, 0.5f, 0), "MainCamera");
+		GameObject bullet = P("Bullet");
+		timer = TimerPrefab();
 		bullet.AddComponent<Rigidbody>().isKinematic = true;
 		bullet.AddComponent<BoxCollider>().size = Vector3.one * 0.2f;
 		SniperBulletScript b = bullet.AddComponent<SniperBulletScript>();
@@ -45,7 +46,15 @@ public class SniperTests : SceneTest {
 		gun.BulletPrefab = bullet; gun.prefab_timer = timer; gun.BloodSplat = b.BloodSplat;
 		gun.SniperGunSpawner = Make("Spawner", new Vector3(0, 1.5f, 2));
 		gun.HolesPrefab = gun.HolesPrefab1 = P("Hole");
+		gun.BlastEffect = P("Blast");
 		Engine.Run(2.1f);
+		return rifle;
+	}
+
+	[Fact]
+	public void J6_BodyShotAlertsAndKillsHeadShotBulletKills() {
+		Camera cam;
+		GameObject timer, rifle = Rifle(out cam, out timer);
 		GameObject player = Make("Player", new Vector3(0, 0, -1000));
 		NavmeshAgentScript head = Soldier(0, player, timer), body = Soldier(20, player, timer);
 		Engine.Step();
@@ -58,6 +67,45 @@ public class SniperTests : SceneTest {
 		rifle.SendMessage("Fire");
 		Engine.Run(7);
 		Assert.True(head == null);
+	}
+
+	[Fact]
+	public void J6_BoatSoldiersDieAlikeAndDrumsBlowUp() {
+		Camera cam;
+		GameObject timer, rifle = Rifle(out cam, out timer);
+		BoatEnemyAIscript[] soldiers = new BoatEnemyAIscript[2];
+		for (int i = 0; i < 2; i++) {
+			GameObject boat = Make("EnemyBoat", new Vector3(i * 20, 0, 500));
+			boat.AddComponent<Way_Points>().pathWay = Make("Path").AddComponent<PathWay>();
+			GameObject s = Make("BoatSoldier", new Vector3(i * 20, 0, 500), boat.transform, "BoatEnemy");
+			s.layer = 2;
+			s.AddComponent<BoxCollider>().size = new Vector3(2, 4, 2);
+			Make("Head", new Vector3(i * 20, 1.5f, 500), s.transform, "BoatEnemyHead").AddComponent<BoxCollider>().size = Vector3.one * 0.5f;
+			Make("Body", new Vector3(i * 20, 0.5f, 500), s.transform, "BoatEnemyBody").AddComponent<BoxCollider>();
+			s.AddComponent<Animation>();
+			soldiers[i] = s.AddComponent<BoatEnemyAIscript>();
+			soldiers[i].Target = Make("Player", new Vector3(0, 0, -1000));
+			soldiers[i].prefab_timer = timer;
+			soldiers[i].EnemySoldierMuzzle = Make("Muzzle", Vector3.zero, s.transform);
+			soldiers[i].EnemySoldierMuzzle.AddComponent<ParticleSystem>();
+			soldiers[i].DeathAnimation = new AnimationClip();
+		}
+		Engine.Step();
+		rifle.SendMessage("Fire");
+		Engine.Run(7);
+		Assert.True(soldiers[1] == null && soldiers[0] != null);
+		cam.transform.position = new Vector3(0, 1.5f, 0);
+		rifle.SendMessage("Fire");
+		Assert.False(soldiers[0].GetComponentInParent<Way_Points>().enabled);
+		Engine.Run(0.1f);
+		Assert.True(soldiers[0].isHeadShot && soldiers[0].GetComponentInParent<Way_Points>().enabled);
+		Engine.Run(7);
+		Assert.True(soldiers[0] == null);
+		Box("Drum", new Vector3(0, 1.5f, 100), 2, "drum");
+		rifle.SendMessage("Fire");
+		Engine.Step();
+		Assert.Null(GameObject.Find("Drum"));
+		Assert.NotNull(GameObject.Find("Blast(Clone)"));
 	}
 
 	[Fact]
