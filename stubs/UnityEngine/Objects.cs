@@ -84,7 +84,7 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			bool received = false;
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) {
-				if (b.destroyed) continue;
+				if (b.destroyed || !activeInHierarchy) continue;
 				MethodInfo m = Engine.FindMethod(b.GetType(), methodName);
 				if (m == null) continue;
 				received = true;

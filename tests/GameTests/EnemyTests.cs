@@ -80,5 +80,13 @@ public class EnemyTests : SceneTest {
 		Assert.True(heli.transform.position.y < -4);
 		Engine.Run(6);
 		Assert.True(heli == null);
+
+		Box("Island", new Vector3(0, 0, 1000), 50, "island");
+		GameObject wreck = Make("Wreck", new Vector3(0, 40, 1000));
+		wreck.AddComponent<BoxCollider>();
+		wreck.AddComponent<DamageManagerHeli>().Effect = damage.Effect;
+		wreck.AddComponent<Rigidbody>();
+		Engine.Run(2);
+		Assert.True(wreck == null);
 	}
 }

@@ -50,6 +50,9 @@ public class MenuTests : SceneTest {
 		SmoothRotationScript aim = Make("Aim").AddComponent<SmoothRotationScript>();
 		aim.MissileGun = gun;
 		aim.FrontViewCamera = Cam("Front", Vector3.zero);
+		SmoothRotationScript2 aim2 = Make("Aim2").AddComponent<SmoothRotationScript2>();
+		aim2.MissileGun = Make("MissileGun2");
+		aim2.FrontViewCamera = aim.FrontViewCamera;
 		Touch(100, 200, TouchPhase.Moved, -50);
 		Assert.Equal(0, aim.rotx);
 		for (int i = 0; i < 10; i++) Touch(600, 200, TouchPhase.Moved, -10, 100);
@@ -59,6 +62,7 @@ public class MenuTests : SceneTest {
 		for (int i = 0; i < 60; i++) Touch(600, 200);
 		Assert.Equal(330, gun.transform.localEulerAngles.x, 0);
 		Assert.Equal(342, gun.transform.localEulerAngles.y, 0);
+		Assert.Equal(30, aim2.MissileGun.transform.localEulerAngles.x, 0);
 
 		Constants.isGamePaused = true;
 		Touch(600, 200, TouchPhase.Moved, -10);
