@@ -42,7 +42,7 @@ namespace UnityEngine {
 
 		public static void Register(string name, Action build) { levels.Add(new KeyValuePair<string, Action>(name, build)); }
 		public static int LevelIndex(string name) { return levels.FindIndex(l => l.Key == name); }
-		public static string LevelName(int index) { return index >= 0 && index < levels.Count ? levels[index].Key : null; }
+		internal static string LevelName(int index) { return index >= 0 && index < levels.Count ? levels[index].Key : null; }
 
 		/// <summary>Clears everything but the registered levels: scene, time, input, log.</summary>
 		public static void Reset() {

@@ -9,7 +9,6 @@ using System.Linq;
 namespace UnityEngine {
 	public class AudioClip : Object { }
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
 		internal bool playing;
 		internal List<AudioClip> oneShots = new List<AudioClip>();
 		public void Play() { playing = true; }
@@ -29,7 +28,7 @@ namespace UnityEngine {
 	}
 	public class Light : Behaviour { public float intensity = 1; }
 	public class TextMesh : Component { public string text; }
-	public class Renderer : Component { public bool enabled = true; }
+	public class Renderer : Component { }
 	public class Sprite : Object { }
 	public class SpriteRenderer : Renderer { public Sprite sprite; }
 	public class GUITexture : Behaviour { public Rect pixelInset; }
