@@ -37,6 +37,10 @@ public class GameController : MonoBehaviour {
 	}
 
 	void Update () {
+		// A pause layer that starts under the pause sets normal speed; time stays stopped while paused.
+		if (Constants.isGamePaused) {
+			Time.timeScale = 0;
+		}
 		if (Constants.isGameOver || Constants.IsLevelCompleted) {
 			return;
 		}
@@ -44,10 +48,12 @@ public class GameController : MonoBehaviour {
 			Constants.isGameOver = true;
 			GameObject.Find("SoundManager").SendMessage("Play_LevelFailSound");
 			PauseOrGameOverLayer.SetActive(true);
+			HUDLayer.SetActive(false);
 		} else if (enemySoldiers > 0 && enemySoldiersDestroyed >= enemySoldiers) {
 			Constants.IsLevelCompleted = true;
 			GameObject.Find("SoundManager").SendMessage("Play_LevelCompleteSound");
 			LevelCompleteLayer.SetActive(true);
+			HUDLayer.SetActive(false);
 		}
 	}
 
@@ -59,6 +65,10 @@ public class GameController : MonoBehaviour {
 	}
 
 	void GameResume () {
+		// The game-over menu stays: a run that has ended does not resume.
+		if (Constants.isGameOver) {
+			return;
+		}
 		Constants.isGamePaused = false;
 		Constants.ishelpon = false;
 		Time.timeScale = 1;
@@ -72,7 +82,10 @@ public class GameController : MonoBehaviour {
 		Objective.SetActive(true);
 	}
 
+	// Leaving the level ends its pause: MainMenu runs at normal speed.
 	void GoToMainMenu () {
+		Constants.isGamePaused = false;
+		Time.timeScale = 1;
 		Application.LoadLevel("MainMenu");
 	}
 
@@ -84,7 +97,8 @@ public class GameController : MonoBehaviour {
 		HUDLayer.SetActive(false);
 	}
 
+	// Once the run has ended the HUD stays gone.
 	void ShowHUDLayer () {
-		HUDLayer.SetActive(true);
+		HUDLayer.SetActive(!Constants.isGameOver && !Constants.IsLevelCompleted);
 	}
 }

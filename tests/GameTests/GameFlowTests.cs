@@ -74,6 +74,11 @@ public class GameFlowTests : SceneTest {
 		Assert.Single(GameObject.Find("SoundManager").GetComponent<AudioSource>().oneShots, c => c.name == "LevelFail");
 		Assert.NotNull(GameObject.Find("PauseOrGameOverLayer"));
 		Assert.Equal(new[] { MoPubAds._interstitialOnGpEndId }, MoPubAds.shown);
+		Assert.Null(GameObject.Find("HUD"));
+		Click(40, 440);
+		Click(300, 240);
+		Assert.False(Constants.isGamePaused);
+		Assert.True(GameObject.Find("PauseOrGameOverLayer") && !GameObject.Find("HUD"));
 	}
 
 	[Fact]
@@ -84,6 +89,9 @@ public class GameFlowTests : SceneTest {
 		Assert.True(Constants.isGamePaused);
 		Assert.Null(GameObject.Find("HUD"));
 		Assert.NotNull(GameObject.Find("PauseOrGameOverLayer"));
+		float pausedAt = Time.time;
+		Engine.Run(1);
+		Assert.Equal(pausedAt, Time.time);
 		Click(300, 240);
 		Assert.False(Constants.isGamePaused);
 		Assert.Equal(1, Time.timeScale);
@@ -98,6 +106,7 @@ public class GameFlowTests : SceneTest {
 		Click(500, 240);
 		Assert.Equal(MoPubAds._interstitialOnStartId, MoPubAds.shown.Last());
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 
 		Engine.Load("Level1");
 		Engine.Step();
@@ -117,7 +126,9 @@ public class GameFlowTests : SceneTest {
 		Assert.Single(GameObject.Find("SoundManager").GetComponent<AudioSource>().oneShots, c => c.name == "LevelComplete");
 		Assert.NotNull(GameObject.Find("LevelCompleteLayer"));
 		Assert.Contains(MoPubAds._interstitialOnGpEndId, MoPubAds.shown);
-		Click(760, 440);
+		Engine.Run(7);
+		Assert.Null(GameObject.Find("HUD"));
+		Click(40, 440);
 		Assert.False(Constants.isGamePaused);
 		Click(300, 240);
 		Assert.Equal(Engine.LevelIndex("Level1") + 1, Application.loadedLevel);
