@@ -100,6 +100,7 @@ namespace UnityEngine.UI {
 namespace UnityEngine.EventSystems {
 	public class EventSystem : MonoBehaviour {
 		public static EventSystem current { get { return Engine.Live().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<EventSystem>()).FirstOrDefault(e => e); } }
-		public GameObject currentSelectedGameObject { get; internal set; }
+		public GameObject currentSelectedGameObject { get; private set; }
+		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
 	}
 }

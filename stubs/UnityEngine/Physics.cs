@@ -45,7 +45,23 @@ namespace UnityEngine {
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f, height = 2f;
 		internal override Bounds Local { get { return new Bounds(center, new Vector3(radius * 2, height, radius * 2)); } }
-		public void Move(Vector3 motion) { if (enabled) transform.position += motion; }
+		/// <summary>Moves axis by axis; a step that would carry it into another solid collider is not taken.</summary>
+		public void Move(Vector3 motion) {
+			if (!enabled) return;
+			foreach (Vector3 axis in new[] { Vector3.right, Vector3.up, Vector3.forward }) {
+				Vector3 step = Vector3.Scale(motion, axis);
+				List<Collider> before = Solids();
+				transform.position += step;
+				if (Solids().Except(before).Any()) transform.position -= step;
+			}
+		}
+		/// <summary>The enabled non-trigger colliders it overlaps (touching is not overlapping), its own and its children's aside.</summary>
+		List<Collider> Solids() {
+			Bounds b = bounds;
+			b.extents -= Vector3.one * 1e-4f;
+			return Physics.Colliders().Where(c => !c.isTrigger && !Own(c.transform) && c.bounds.Intersects(b)).ToList();
+		}
+		bool Own(Transform t) { return t == transform || (t.parent != null && Own(t.parent)); }
 		public bool SimpleMove(Vector3 speed) { Move(new Vector3(speed.x, 0, speed.z) * Time.deltaTime); return true; }
 	}
 	public class Rigidbody : Component {

@@ -22,7 +22,8 @@ public class GuiTests : SceneTest {
 		JoyStickcontrolll knob = Box("Knob", new Vector3(2, 0, 0), 1, "JoyTouch").AddComponent<JoyStickcontrolll>();
 		stick.cameraObject = knob.cameraObject = cam.gameObject;
 		GameObject man = Make("Man", new Vector3(100, 0, 0));
-		Box("Wall", new Vector3(95, 2, 4), 2, "Hurdle");
+		GameObject wall = Box("Wall", new Vector3(95, 2, 4), 2, "Hurdle");
+		Box("Ground", new Vector3(100, -101, 0), 200);
 		JoyStickCharacter walker = man.AddComponent<JoyStickCharacter>();
 		walker.moveJoystickObject = stick.gameObject;
 		Assert.True(walker.CheckRaycasting());
@@ -35,6 +36,9 @@ public class GuiTests : SceneTest {
 		Assert.Equal(1f, knob.GetPosition().y, 3);
 		Engine.Run(1);
 		Assert.True(man.transform.position.z > 10);
+		Assert.Equal(0, man.transform.position.y, 3);
+		wall.transform.position = man.transform.position + new Vector3(-5, 2, 4);
+		Assert.True(walker.CheckRaycasting());
 		Mouse(cam, 8, 0);
 		Engine.Run(1);
 		Assert.InRange(man.transform.eulerAngles.y, 85, 95);

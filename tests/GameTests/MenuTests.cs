@@ -68,7 +68,7 @@ public class MenuTests : SceneTest {
 		Touch(600, 200, TouchPhase.Moved, -10);
 		Assert.Equal(18, aim.rotx, 3);
 		Constants.isGamePaused = false;
-		Make("EventSystem").AddComponent<EventSystem>().currentSelectedGameObject = Make("Slider");
+		Make("EventSystem").AddComponent<EventSystem>().SetSelectedGameObject(Make("Slider"));
 		Touch(600, 200, TouchPhase.Moved, -10);
 		Assert.Equal(18, aim.rotx, 3);
 	}
