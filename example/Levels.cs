@@ -66,7 +66,7 @@ public static class Levels {
 		GameObject help = Button("HelpButton", hud, 40, 440, hudLayer.transform, "HelpButton");
 		GameObject slider = Make("Slider", hud.transform.position, hudLayer.transform);
 		GameObject reverse = Make("ReverseButton", hud.transform.position, hudLayer.transform);
-		GameObject zoom = Make("ZoomButton", hud.transform.position, hudLayer.transform);
+		GameObject zoom = Button("ZoomButton", hud, 620, 80, hudLayer.transform, "SniperZoomButton");
 		GameObject joystick = Make("JoyStick", hud.transform.position, hudLayer.transform);
 		GameObject switchWeapon = Make("SwitchWeaponButton", hud.transform.position, hudLayer.transform);
 		PauseScript pauseScript = hudLayer.AddComponent<PauseScript>();
@@ -122,11 +122,42 @@ public static class Levels {
 		gun.SniperviewImage = selection.SniperviewImage;
 		gun.BloodSplat = Engine.Prefab(Make("BloodSplat", Vector3.zero));
 		gun.BlastEffect = Engine.Prefab(Make("BlastEffect", Vector3.zero));
-		gun.SniperGun = Make("SniperGun", Vector3.zero, selection.BoatWithSniperGun.transform);
+		gun.SniperGun = SniperRig(selection, hudLayer, hud, timer, gun.BloodSplat, gun.BlastEffect);
 
 		Make("Drum", new Vector3(0, 2, 120), null, "drum").AddComponent<BoxCollider>().size = new Vector3(2, 3, 2);
 		GameObject lookPosition = Make("IslandFarSide", new Vector3(0, 0, 100000));
 		for (int i = 0; i < 3; i++) Soldier(i, new Vector3(0, 0, 200 + i * 20), player, lookPosition.transform, timer);
+	}
+
+	/// <summary>The sniper boat's rig: PlayerSniper's view turned by the mouse, its camera the main one, the rifle and its bullet; the zoom on the HUD.</summary>
+	static GameObject SniperRig(PoliceBoatSelection selection, GameObject hudLayer, Camera hud, GameObject timer, GameObject bloodSplat, GameObject blastEffect) {
+		GameObject view = Make("PlayerSniper", new Vector3(0, 2, 0), selection.BoatWithSniperGun.transform);
+		view.AddComponent<MouseLooking>();
+		Camera camera = Make("Main Camera", new Vector3(0, 2, 0), view.transform, "MainCamera").AddComponent<Camera>();
+		GameObject bullet = Engine.Prefab(Make("SniperBullet", Vector3.zero));
+		bullet.AddComponent<Rigidbody>().isKinematic = true;
+		bullet.AddComponent<BoxCollider>().size = Vector3.one * 0.2f;
+		SniperBulletScript flight = bullet.AddComponent<SniperBulletScript>();
+		flight.BulletModel = Make("BulletModel", Vector3.zero, bullet.transform);
+		flight.BloodSplat = bloodSplat;
+		GameObject rifle = Make("SniperGun", new Vector3(0, 2, 0), view.transform);
+		rifle.AddComponent<Animation>();
+		GunFireScriptSniper fire = rifle.AddComponent<GunFireScriptSniper>();
+		fire.Anim = new GunFireScriptSniper.SniperGunAnimations { Bolt = new AnimationClip { name = "Bolt" }, Shoot = new AnimationClip { name = "Shoot" } };
+		fire.BulletPrefab = bullet;
+		fire.SniperGunSpawner = Make("SniperGunSpawner", new Vector3(0, 2, 1), view.transform);
+		fire.SniperviewImage = selection.SniperviewImage;
+		fire.BloodSplat = bloodSplat;
+		fire.BlastEffect = blastEffect;
+		fire.HolesPrefab = fire.HolesPrefab1 = Engine.Prefab(Make("BulletHole", Vector3.zero));
+		fire.prefab_timer = timer;
+		SniperZoomButtonScript zoom = hudLayer.AddComponent<SniperZoomButtonScript>();
+		zoom.HudCamera = hud;
+		zoom.SniperCamera = camera;
+		zoom.CrossHairSmall = Make("CrossHairSmall", hud.transform.position, hudLayer.transform);
+		zoom.CrossHairLarge = Make("CrossHairLarge", hud.transform.position, hudLayer.transform);
+		zoom.CrossHairLarge.SetActive(false);
+		return rifle;
 	}
 
 	/// <summary>An island soldier: CharacterController on the Ignore Raycast layer, head and body colliders, muzzle, kill cam.</summary>

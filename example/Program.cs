@@ -1,5 +1,5 @@
 // The start: does the engine's part and no more. Registers the levels, loads the first and plays from commands on
-// standard input (wait SECONDS, click X Y, touch X Y [SECONDS], level NAME), printing a status line after each.
+// standard input (wait SECONDS, click X Y, touch X Y [SECONDS], level NAME, pref NAME VALUE, look DX DY), printing a status line after each.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -35,6 +35,14 @@ public static class Program {
 					break;
 				case "level":
 					Engine.Load(w[1]);
+					break;
+				case "pref":
+					PlayerPrefs.SetInt(w[1], int.Parse(w[2], CultureInfo.InvariantCulture));
+					break;
+				case "look":
+					Engine.axes["Mouse X"] = num(1);
+					Engine.axes["Mouse Y"] = num(2);
+					Engine.Step();
 					break;
 				default:
 					Console.WriteLine("unknown command: " + line);

@@ -3,11 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class GameFlowTests : SceneTest {
-	class FireReceiver : MonoBehaviour {
-		public int fired;
-		void Fire() { fired++; }
-	}
-
 	static void HoldFire(float seconds) {
 		for (int f = (int)(seconds * 60); f > 0; f--) Touch(700, 80);
 	}
@@ -25,10 +20,11 @@ public class GameFlowTests : SceneTest {
 		PlayerPrefs.SetInt(Constants.PLAYER_PREF_CURRENT_LEVEL_WEAPON, 1);
 		Engine.Load("Level1");
 		Engine.Step();
-		GameObject.Find("SniperGun").AddComponent<FireReceiver>();
 		Assert.True(GameObject.Find("BoatWithSniperGun") && Constants.isSniperGun);
-		HoldFire(0.1f);
-		Assert.Equal(6, GameObject.Find("SniperGun").GetComponent<FireReceiver>().fired);
+		NavmeshAgentScript soldier = GameObject.Find("IslandSoldier0").GetComponent<NavmeshAgentScript>();
+		HoldFire(4.5f);
+		Assert.Null(GameObject.Find("Drum"));
+		Assert.True(soldier.isHeadShot && soldier.isDestroyed);
 		Assert.Equal(0, Count("Bullet(Clone)"));
 	}
 
