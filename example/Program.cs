@@ -1,5 +1,6 @@
 // The start: does the engine's part and no more. Registers the levels, loads the first and plays from commands on
-// standard input (wait SECONDS, click X Y, touch X Y [SECONDS], level NAME, pref NAME VALUE, look DX DY), printing a status line after each.
+// standard input (wait SECONDS, click X Y, touch X Y [SECONDS], level NAME, pref NAME VALUE, look DX DY), printing a
+// status line after each.
 using System;
 using System.Globalization;
 using System.Linq;
