@@ -32,6 +32,10 @@ public class GameController : MonoBehaviour {
 		EventBroadcaster.EnemySoldierDestroyedEventMsg += EnemySoldierDestroyed;
 	}
 
+	void OnDestroy () {
+		EventBroadcaster.EnemySoldierDestroyedEventMsg -= EnemySoldierDestroyed;
+	}
+
 	void EnemySoldierDestroyed () {
 		enemySoldiersDestroyed++;
 	}

@@ -14,14 +14,18 @@ public class HealthBarManager : MonoBehaviour
 void Start()
     {
         renderer = HealthBar.GetComponent<Renderer>();
-        // Subscribes in Start; it is never unsubscribed, so a destroyed manager stays attached to
-        // the static event.
+        // Subscribes in Start and unsubscribes in OnDestroy, so a destroyed manager leaves the static event.
         EventBroadcaster.SoldierBulletCollidePlayerEventMsg += ManageHealthBarEnemyBulletHit;
     }
 
     void Update()
     {
         
+    }
+
+    void OnDestroy()
+    {
+        EventBroadcaster.SoldierBulletCollidePlayerEventMsg -= ManageHealthBarEnemyBulletHit;
     }
 
     private void ManageHealthBarEnemyBulletHit()

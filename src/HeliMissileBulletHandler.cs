@@ -36,9 +36,8 @@ public class HeliMissileBulletHandler : MonoBehaviour {
 
 	void FixedUpdate () {
 		Debug.Log("");
-		// Speed is multiplied by fixedDeltaTime, for example 80 × 0.02 = 1.6 units per second
-		// before the noise.
-		GetComponent<Rigidbody>().velocity = new Vector3(transform.forward.x * Speed * Time.fixedDeltaTime, transform.forward.y * Speed * Time.fixedDeltaTime, transform.forward.z * Speed * Time.fixedDeltaTime);
+		// Velocity is in units per second, for example 80 along the heading before the noise.
+		GetComponent<Rigidbody>().velocity = new Vector3(transform.forward.x * Speed, transform.forward.y * Speed, transform.forward.z * Speed);
 		// Random jitter of up to ±20 per axis is added every physics step, so the flight path
 		// wobbles.
 		GetComponent<Rigidbody>().velocity += new Vector3(Random.Range(-Noise.x, Noise.x), Random.Range(-Noise.y, Noise.y), Random.Range(-Noise.z, Noise.z));

@@ -67,7 +67,7 @@ public class JoyStick : MonoBehaviour
                             OnMouseDragEvent(Input.GetTouch(i).position);
                         }
                     }
-                    if (Input.GetTouch(i).phase == TouchPhase.Ended) {
+                    if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled) {
                         if (Input.GetTouch(i).fingerId == fingerId) {
                             OnMouseUpEvent(Input.GetTouch(i).position);
                             fingerId = -1;

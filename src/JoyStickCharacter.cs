@@ -49,7 +49,6 @@ public class JoyStickCharacter : MonoBehaviour {
 		var forward = transform.TransformDirection(Vector3.forward);
 		if(moveJoystick.GetPosition().y<0){
 
-			character.SimpleMove(forward*-finalSpeed);
 			if(isFirstTime180){
 				character.SimpleMove(forward*finalSpeed);
 			} else{
@@ -60,7 +59,6 @@ public class JoyStickCharacter : MonoBehaviour {
 				is180=true;
 			}
 		} else{
-			character.SimpleMove(forward*finalSpeed);
 
 			Debug.Log("inner"+forward);
 			
@@ -97,10 +95,12 @@ public class JoyStickCharacter : MonoBehaviour {
 			transform.Rotate(0  , moveJoystick.GetPosition().x , 0);
 		}
 
-		// Gravity builds in moveDirection.y and is never reset here, so the fall speed keeps
-		// growing.
+		// Gravity builds in moveDirection.y while falling; standing on the ground resets it.
 		moveDirection.y -= 13* Time.deltaTime; 
 		character.Move(moveDirection * Time.deltaTime);
+		if(character.isGrounded){
+			moveDirection.y = 0;
+		}
 
 	}
 	/// <summary>

@@ -67,7 +67,7 @@ public class JoyStickcontrolll : MonoBehaviour {
 						}
 					}
 					
-					if(Input.GetTouch(i).phase == TouchPhase.Ended)
+					if(Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
 					{
 						if(Input.GetTouch(i).fingerId == fingerId)
 						{

@@ -62,10 +62,13 @@ public class MachineGunFiring : MonoBehaviour {
 			{
 				CrossHairImage.GetComponent<SpriteRenderer>().sprite = CrossHairRed;
 			}
+			else{
+				CrossHairImage.GetComponent<SpriteRenderer>().sprite = CrossHairGreen;
+			}
 			
 		}
 		else{
-			// Green is set only when the ray hits nothing.
+			// Green also when the ray hits nothing.
 			CrossHairImage.GetComponent<SpriteRenderer>().sprite = CrossHairGreen;
 			
 		}

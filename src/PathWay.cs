@@ -18,7 +18,7 @@ public class PathWay : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		for(int i=0;i<nodes.Length-1;i++)
+		for(int i=0;i<(isCircular ? nodes.Length : nodes.Length-1);i++)
 		{
 			// Subtracting Vector3.down lifts each line one unit above the nodes.
 			Debug.DrawLine(nodes[i].position-Vector3.down,nodes[(i+1)%nodes.Length].position-Vector3.down,Color.magenta);

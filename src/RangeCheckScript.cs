@@ -33,7 +33,7 @@ public class RangeCheckScript : MonoBehaviour
 	void Update ()
 	{
 		if (player) {
-			hitColliders = Physics.OverlapSphere (player.transform.position, 1000.0f, enemyLayer);
+			hitColliders = Physics.OverlapSphere (player.transform.position, range, enemyLayer);
 			Debug.Log ("No of Colliders" + hitColliders.Length);
 
 			if (hitColliders.Length > 0 && !FireButtonTapped) {

@@ -24,7 +24,7 @@ public class ScreenShotScript : MonoBehaviour {
 			// Increment first, so the first capture is numbered 1.
 			PlayerPrefs.SetInt(filename, PlayerPrefs.GetInt(filename)+1);
 			
-			Application.CaptureScreenshot(folderPath+PlayerPrefs.GetInt(filename)+".png", 1);
+			Application.CaptureScreenshot(folderPath+"/"+PlayerPrefs.GetInt(filename)+".png", 1);
 		}
 	}
 }

@@ -42,9 +42,10 @@ public class SubmarineCollisionWithMines : MonoBehaviour {
 			StartCoroutine(ResetTime());
 			GameObject.Find ("Broadcaster").SendMessage("MineHitCollision");
 			GameObject.Find ("SoundManager").SendMessage("Play_Blast_Sound");
-			// Only the first explosion is timed for destruction; the other two remain in the
-			// scene.
+			// All three explosions are removed after 5 s.
 			Destroy(explosionInstantiate_1,5);
+			Destroy(explosionInstantiate_2,5);
+			Destroy(explosionInstantiate_3,5);
 			// Removes the object that was hit, not this vessel.
 			Destroy(collision.collider.gameObject);
 		}
@@ -61,6 +62,8 @@ public class SubmarineCollisionWithMines : MonoBehaviour {
 			GameObject.Find ("Broadcaster").SendMessage("MineHitCollision");
 			GameObject.Find ("SoundManager").SendMessage("Play_Blast_Sound");
 			Destroy(explosionInstantiate_1,5);
+			Destroy(explosionInstantiate_2,5);
+			Destroy(explosionInstantiate_3,5);
 			Destroy(collision.collider.gameObject);
 		}
 		if (collision.collider.tag =="NavyShip")
@@ -76,6 +79,8 @@ public class SubmarineCollisionWithMines : MonoBehaviour {
 			GameObject.Find ("Broadcaster").SendMessage("MineHitCollision");
 			GameObject.Find ("SoundManager").SendMessage("Play_Blast_Sound");
 			Destroy(explosionInstantiate_1,5);
+			Destroy(explosionInstantiate_2,5);
+			Destroy(explosionInstantiate_3,5);
 			Destroy(collision.collider.gameObject);
 		}
 		if (collision.collider.tag =="RescueBoat")
@@ -91,6 +96,8 @@ public class SubmarineCollisionWithMines : MonoBehaviour {
 			GameObject.Find ("Broadcaster").SendMessage("MineHitCollision");
 			GameObject.Find ("SoundManager").SendMessage("Play_Blast_Sound");
 			Destroy(explosionInstantiate_1,5);
+			Destroy(explosionInstantiate_2,5);
+			Destroy(explosionInstantiate_3,5);
 			Destroy(collision.collider.gameObject);
 		}
 		if (collision.collider.tag =="WoodenBoat")
@@ -106,6 +113,8 @@ public class SubmarineCollisionWithMines : MonoBehaviour {
 			GameObject.Find ("Broadcaster").SendMessage("MineHitCollision");
 			GameObject.Find ("SoundManager").SendMessage("Play_Blast_Sound");
 			Destroy(explosionInstantiate_1,5);
+			Destroy(explosionInstantiate_2,5);
+			Destroy(explosionInstantiate_3,5);
 			Destroy(collision.collider.gameObject);
 		}
 		if (collision.collider.tag =="Yacht")
@@ -121,6 +130,8 @@ public class SubmarineCollisionWithMines : MonoBehaviour {
 			GameObject.Find ("Broadcaster").SendMessage("MineHitCollision");
 			GameObject.Find ("SoundManager").SendMessage("Play_Blast_Sound");
 			Destroy(explosionInstantiate_1,5);
+			Destroy(explosionInstantiate_2,5);
+			Destroy(explosionInstantiate_3,5);
 			Destroy(collision.collider.gameObject);
 		}
 	}

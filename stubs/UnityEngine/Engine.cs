@@ -59,7 +59,7 @@ namespace UnityEngine {
 			GUI.skin = null;
 		}
 		static void Clear() {
-			foreach (GameObject g in objects) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
+			foreach (GameObject g in objects) { g.components.ForEach(OnDestroy); g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
 			objects.Clear(); destroys.Clear(); routines.Clear(); invokes.Clear(); Physics.Clear(); pendingLevel = null; dragged = null;
 		}
 
@@ -125,13 +125,17 @@ namespace UnityEngine {
 		static void Kill(Object o) {
 			if (o.destroyed) return;
 			GameObject g = o as GameObject;
-			if (g == null) { o.destroyed = true; ((Component)o).gameObject.components.Remove((Component)o); return; }
+			if (g == null) { OnDestroy(o); o.destroyed = true; ((Component)o).gameObject.components.Remove((Component)o); return; }
 			foreach (Transform t in g.transform.children.ToList()) Kill(t.gameObject);
 			if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
+			g.components.ForEach(OnDestroy);
 			g.destroyed = true;
 			g.components.ForEach(c => c.destroyed = true);
 			objects.Remove(g);
 		}
+
+		/// <summary>Unity's OnDestroy, for a behaviour that has woken.</summary>
+		static void OnDestroy(Object o) { MonoBehaviour b = o as MonoBehaviour; if (b != null && b.awoken) Call(b, "OnDestroy"); }
 
 		internal static MethodInfo FindMethod(Type t, string name) {
 			for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {

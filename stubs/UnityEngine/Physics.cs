@@ -45,14 +45,17 @@ namespace UnityEngine {
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f, height = 2f;
 		internal override Bounds Local { get { return new Bounds(center, new Vector3(radius * 2, height, radius * 2)); } }
+		/// <summary>Whether the last Move's downward step was stopped by a collider below.</summary>
+		public bool isGrounded { get; private set; }
 		/// <summary>Moves axis by axis; a step that would carry it into another solid collider is not taken.</summary>
 		public void Move(Vector3 motion) {
 			if (!enabled) return;
+			isGrounded = false;
 			foreach (Vector3 axis in new[] { Vector3.right, Vector3.up, Vector3.forward }) {
 				Vector3 step = Vector3.Scale(motion, axis);
 				List<Collider> before = Solids();
 				transform.position += step;
-				if (Solids().Except(before).Any()) transform.position -= step;
+				if (Solids().Except(before).Any()) { transform.position -= step; isGrounded |= step.y < 0; }
 			}
 		}
 		/// <summary>The enabled non-trigger colliders it overlaps (touching is not overlapping), its own and its children's aside.</summary>

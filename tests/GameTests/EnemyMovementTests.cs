@@ -82,13 +82,11 @@ public class EnemyMovementTests : SceneTest {
 		missile.AddComponent<BoxCollider>();
 		missile.AddComponent<Rigidbody>().useGravity = false;
 		HeliMissileBulletHandler m = missile.AddComponent<HeliMissileBulletHandler>();
-		m.Noise = Vector3.zero;
-		m.Speed = m.SpeedMax = 15000;
 		m.explosion = Engine.Prefab(new GameObject("Blast"));
 		launcher.missile = missile;
 		Engine.Run(1);
 		Near(new Vector3(10, 100, 300), heli.transform.position);
-		sub.transform.position = new Vector3(50, 90, 0);
+		sub.transform.position = new Vector3(0, 90, 220);
 		Engine.Run(5.5f);
 		Near(new Vector3(10, 100, 300), heli.transform.position);
 		Assert.Equal(15f, Constants.playerHealth);

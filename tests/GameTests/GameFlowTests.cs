@@ -34,6 +34,10 @@ public class GameFlowTests : SceneTest {
 		Engine.Step();
 		SpriteRenderer crosshair = GameObject.Find("CrossHair").GetComponent<SpriteRenderer>();
 		Assert.Equal("CrossHairRed", crosshair.sprite.name);
+		GameObject wall = Box("Wall", new Vector3(0, 2, 60), 10);
+		Engine.Step();
+		Assert.Equal("CrossHairGreen", crosshair.sprite.name);
+		Object.Destroy(wall);
 		AudioSource sound = GameObject.Find("SoundManager").GetComponent<AudioSource>();
 		NavmeshAgentScript soldier = GameObject.Find("IslandSoldier0").GetComponent<NavmeshAgentScript>();
 		HoldFire(0.15f);

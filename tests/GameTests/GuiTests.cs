@@ -35,7 +35,7 @@ public class GuiTests : SceneTest {
 		Assert.Equal(1.5f, stick.GetPosition().y, 3);
 		Assert.Equal(1f, knob.GetPosition().y, 3);
 		Engine.Run(1);
-		Assert.True(man.transform.position.z > 10);
+		Assert.InRange(man.transform.position.z, 7, 8);
 		Assert.Equal(0, man.transform.position.y, 3);
 		wall.transform.position = man.transform.position + new Vector3(-5, 2, 4);
 		Assert.True(walker.CheckRaycasting());
@@ -45,7 +45,7 @@ public class GuiTests : SceneTest {
 		Vector3 at = man.transform.position;
 		Mouse(cam, -2, -10);
 		Engine.Run(0.5f);
-		Assert.True(Vector3.Dot(man.transform.position - at, man.transform.forward) < -5);
+		Assert.InRange(Vector3.Dot(man.transform.position - at, man.transform.forward), -4, -3.5f);
 		Mouse(cam, -2, -10, false);
 		Assert.Equal(Vector3.zero, stick.GetPosition());
 		Assert.Equal(Vector3.zero, knob.GetPosition());
@@ -61,6 +61,9 @@ public class GuiTests : SceneTest {
 		Touch(on.x, on.y, TouchPhase.Began);
 		Touch(on.x, up.y, TouchPhase.Moved);
 		Assert.Equal(1f, stick.GetPosition().y, 3);
+		man.transform.position = new Vector3(199, 0, 0);
+		Engine.Run(0.5f);
+		Assert.InRange(man.transform.position.y, -0.5f, -0.1f);
 	}
 
 	[Fact]
@@ -95,8 +98,8 @@ public class GuiTests : SceneTest {
 
 	[Fact]
 	public void J29_RightClickSavesNumberedShotsAcrossRuns() {
-		string prefix = Path.Combine(Directory.CreateTempSubdirectory().FullName, "shot");
-		Engine.SetDataPath(prefix);
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		Engine.SetDataPath(folder);
 		for (int run = 0; run < 2; run++) {
 			Engine.SetPrefsFile(PlayerPrefs.file);
 			Engine.Load("Test");
@@ -109,7 +112,7 @@ public class GuiTests : SceneTest {
 				Engine.Step();
 			}
 		}
-		for (int n = 1; n <= 4; n++) Assert.True(File.Exists(prefix + n + ".png"));
-		Assert.False(File.Exists(prefix + "5.png"));
+		for (int n = 1; n <= 4; n++) Assert.True(File.Exists(Path.Combine(folder, n + ".png")));
+		Assert.False(File.Exists(Path.Combine(folder, "5.png")));
 	}
 }
