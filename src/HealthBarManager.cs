@@ -14,7 +14,8 @@ public class HealthBarManager : MonoBehaviour
 void Start()
     {
         renderer = HealthBar.GetComponent<Renderer>();
-        // Subscribes in Start and unsubscribes in OnDestroy, so a destroyed manager leaves the static event.
+        // Subscribes in Start and unsubscribes in OnDestroy, so a destroyed manager leaves the static
+        // event.
         EventBroadcaster.SoldierBulletCollidePlayerEventMsg += ManageHealthBarEnemyBulletHit;
     }
 
