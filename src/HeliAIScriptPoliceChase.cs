@@ -99,6 +99,12 @@ public class HeliAIScriptPoliceChase : MonoBehaviour {
 		return current_timer;
 	}
 
+	void OnDestroy () {
+		// The timers are objects of their own, so they go with the helicopter.
+		if (MovementTimer) Destroy (MovementTimer.gameObject);
+		if (heliFireTimer) Destroy (heliFireTimer.gameObject);
+	}
+
 
 
 

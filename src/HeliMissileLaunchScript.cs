@@ -37,4 +37,9 @@ public class HeliMissileLaunchScript : MonoBehaviour {
 		current_timer.SetTimeDuration (delay_);	
 		return current_timer;
 	}
+
+	void OnDestroy () {
+		// The timer is an object of its own, so it goes with the helicopter.
+		if (SniperFireTimer) Destroy (SniperFireTimer.gameObject);
+	}
 }

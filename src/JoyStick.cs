@@ -79,21 +79,23 @@ public class JoyStick : MonoBehaviour
 
 
             } else {
-                // The mouse path does no hit test, so a click anywhere grabs the stick.
+                // The mouse takes the stick only when pressed on its collider, as a finger does.
                 ray = _camera.ScreenPointToRay(Input.mousePosition);
-                if (Input.GetMouseButtonDown(0))
+                if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit) && hit.collider.transform == this.transform)
                 {
+                    fingerId = 0;
                     OnMouseDownEvent(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
 
                 }
-                if (Input.GetMouseButton(0))
+                if (Input.GetMouseButton(0) && fingerId == 0)
                 {
                     OnMouseDragEvent(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
                 }
 
-                if (Input.GetMouseButtonUp(0))
+                if (Input.GetMouseButtonUp(0) && fingerId == 0)
                 {
                     OnMouseUpEvent(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
+                    fingerId = -1;
                 }
             }
         

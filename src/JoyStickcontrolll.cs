@@ -82,18 +82,20 @@ public class JoyStickcontrolll : MonoBehaviour {
 			{
 				ray = _camera.ScreenPointToRay(Input.mousePosition);
 		
-				if(Input.GetMouseButtonDown(0) ) {
+				// The mouse takes the knob only when pressed on a "JoyTouch" collider, as a finger does.
+				if(Input.GetMouseButtonDown(0) && Physics.Raycast(ray,out hit) && hit.collider.tag == "JoyTouch") {
+					fingerId = 0;
 					OnMouseDownEvent(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
 				}
 		
-				if(Input.GetMouseButton(0) ) {
+				if(Input.GetMouseButton(0) && fingerId == 0) {
 					OnMouseDragEvent(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
 				}
 		
-				if(Input.GetMouseButtonUp(0))
+				if(Input.GetMouseButtonUp(0) && fingerId == 0)
 				{
 					OnMouseUpEvent(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
-				
+					fingerId = -1;
 				}
 			}
 		}

@@ -30,10 +30,9 @@ public class GuiTests : SceneTest {
 		Mouse(cam, -2, 0);
 		Mouse(cam, -2, 1);
 		Assert.Equal(0.5f, stick.GetPosition().y, 3);
-		Assert.Equal(1 / 3f, knob.GetPosition().y, 3);
+		Assert.Equal(Vector3.zero, knob.GetPosition());
 		Mouse(cam, -2, 10);
 		Assert.Equal(1.5f, stick.GetPosition().y, 3);
-		Assert.Equal(1f, knob.GetPosition().y, 3);
 		Engine.Run(1);
 		Assert.InRange(man.transform.position.z, 7, 8);
 		Assert.Equal(0, man.transform.position.y, 3);
