@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The sniper bullet: flies to endPoint and, on hitting a soldier, kills it (the head-shot kill; see SniperBulletScript.2.cs).
+/// The sniper bullet: flies to endPoint and, on hitting a soldier, kills it (the head-shot kill; see SniperBulletScript.FlightAndHit.cs).
 /// </summary>
 public partial class SniperBulletScript : MonoBehaviour {
 
