@@ -15,15 +15,15 @@ public class MainMenuVehicles : MonoBehaviour {
 	void Start () {
 
 		// Needs at least four spawn points and four prefabs. Vehicle n spawns at point n.
-		Vector3 i =  spawnPoints[0].transform.position;
-		Vector3 j =  spawnPoints[1].transform.position;
-		Vector3 k =  spawnPoints[2].transform.position;
-		Vector3 q =  spawnPoints[3].transform.position;
+		Vector3 position0 =  spawnPoints[0].transform.position;
+		Vector3 position1 =  spawnPoints[1].transform.position;
+		Vector3 position2 =  spawnPoints[2].transform.position;
+		Vector3 position3 =  spawnPoints[3].transform.position;
 		// Yaws of +90 and -90 send neighbouring vehicles in opposite directions along x.
-		newVehicle =  Instantiate (vehicles[0], i, Quaternion.Euler(0 ,90,0)) as GameObject;
-		newVehicle1 =  Instantiate (vehicles[1], j, Quaternion.Euler(0 ,-90,0)) as GameObject;
-		newVehicle2 =  Instantiate (vehicles[2], k, Quaternion.Euler(0 ,-90,0)) as GameObject;
-		newVehicle3 =  Instantiate (vehicles[3], q, Quaternion.Euler(0 ,90,0)) as GameObject;
+		newVehicle =  Instantiate (vehicles[0], position0, Quaternion.Euler(0 ,90,0)) as GameObject;
+		newVehicle1 =  Instantiate (vehicles[1], position1, Quaternion.Euler(0 ,-90,0)) as GameObject;
+		newVehicle2 =  Instantiate (vehicles[2], position2, Quaternion.Euler(0 ,-90,0)) as GameObject;
+		newVehicle3 =  Instantiate (vehicles[3], position3, Quaternion.Euler(0 ,90,0)) as GameObject;
 
 	}
 	

@@ -27,24 +27,24 @@ public partial class SniperBulletScript : MonoBehaviour {
 			Debug.Log("in sniper bullt after move towards");
 		}
 	}
-	void OnCollisionEnter (Collision collider)
+	void OnCollisionEnter (Collision collision)
 	{
-		Debug.Log("name of fighter collider is "+ collider.gameObject.tag);
-		if(collider.gameObject.tag =="IslandEnemy")
+		Debug.Log("name of fighter collider is "+ collision.gameObject.tag);
+		if(collision.gameObject.tag =="IslandEnemy")
 		{
 			// The isDestroyed check stops a second bullet from re-running the death sequence.
-			if (!collider.gameObject.GetComponent<NavmeshAgentScript>().isDestroyed)
+			if (!collision.gameObject.GetComponent<NavmeshAgentScript>().isDestroyed)
 			{
 				Debug.Log("coming inside death...");
-				collider.gameObject.GetComponent<NavmeshAgentScript>().isDestroyed=true;
-				collider.gameObject.GetComponent<NavmeshAgentScript>().isHeadShot=true;
-				collider.gameObject.GetComponent<NavmeshAgentScript>().SendMessage("InitailaizeDeath");
+				collision.gameObject.GetComponent<NavmeshAgentScript>().isDestroyed=true;
+				collision.gameObject.GetComponent<NavmeshAgentScript>().isHeadShot=true;
+				collision.gameObject.GetComponent<NavmeshAgentScript>().SendMessage("InitailaizeDeath");
 				// The two-second delay lets the death animation play before removal.
-				Destroy (collider.gameObject.GetComponentInParent<NavmeshAgentScript>().gameObject,2f);
+				Destroy (collision.gameObject.GetComponentInParent<NavmeshAgentScript>().gameObject,2f);
 			}
 			GameObject splatInstatiate;
 		    // Effects run on any hit on this tag, even an already dead enemy.
-		    splatInstatiate =Instantiate(BloodSplat,collider.contacts[0].point,Quaternion.identity) as GameObject;
+		    splatInstatiate =Instantiate(BloodSplat,collision.contacts[0].point,Quaternion.identity) as GameObject;
 			GameObject.Find ("PoliceCar").GetComponent<PoliceBoatSelection>().BackToSniperView();
 			// Slow motion at 0.3 after a hit; isGameSlow also pauses the wave countdown.
 			Time.timeScale = 0.3f;
@@ -54,22 +54,22 @@ public partial class SniperBulletScript : MonoBehaviour {
 			Destroy (splatInstatiate,.3f) ;
 		}
 
-		if(collider.gameObject.tag =="BoatEnemy")
+		if(collision.gameObject.tag =="BoatEnemy")
 		{
-            if (!collider.gameObject.GetComponent<BoatEnemyAIscript>().isDestroyed)
+            if (!collision.gameObject.GetComponent<BoatEnemyAIscript>().isDestroyed)
             {
-				collider.gameObject.GetComponent<BoatEnemyAIscript>().isDestroyed=true;
-				collider.gameObject.GetComponent<BoatEnemyAIscript>().isHeadShot = true;
-                collider.gameObject.GetComponent<BoatEnemyAIscript>().SendMessage("InitailaizeDeath");
+				collision.gameObject.GetComponent<BoatEnemyAIscript>().isDestroyed=true;
+				collision.gameObject.GetComponent<BoatEnemyAIscript>().isHeadShot = true;
+                collision.gameObject.GetComponent<BoatEnemyAIscript>().SendMessage("InitailaizeDeath");
 
 				// Re-enables waypoint movement on the parent boat so the wreck keeps drifting
 				// during its death delay.
-				collider.gameObject.GetComponentInParent<Way_Points>().enabled=true;
+				collision.gameObject.GetComponentInParent<Way_Points>().enabled=true;
 
-			    Destroy(collider.gameObject.GetComponentInParent<BoatEnemyAIscript>().gameObject,2f);
+			    Destroy(collision.gameObject.GetComponentInParent<BoatEnemyAIscript>().gameObject,2f);
               }
 		   GameObject splatInstatiate;
-		   splatInstatiate =Instantiate(BloodSplat,collider.contacts[0].point,Quaternion.identity) as GameObject;
+		   splatInstatiate =Instantiate(BloodSplat,collision.contacts[0].point,Quaternion.identity) as GameObject;
 			
 		   GameObject.Find ("PoliceCar").GetComponent<PoliceBoatSelection>().BackToSniperView();
 		
