@@ -6,20 +6,20 @@ using UnityEngine;
 public class HeliMissileLaunchScript : MonoBehaviour {
 
 	public GameObject prefab_timer;
-	Timer SniperFireTimer;
+	Timer MissileFireTimer;
 	public GameObject SpawnPosition;
 	public GameObject missile;
 	public bool isfireActive;
 
 	void Start () {
-		SniperFireTimer = CreateTimer(5f);
-		SniperFireTimer.StartTimer();
+		MissileFireTimer = CreateTimer(5f);
+		MissileFireTimer.StartTimer();
 		isfireActive = false;
 	}
 
 	void Update () {
 		// Toggle is only checked while active, because && skips it otherwise.
-		if(isfireActive && SniperFireTimer.Toggle()){
+		if(isfireActive && MissileFireTimer.Toggle()){
 			FireOneShot();
 		}
 	}
@@ -27,7 +27,7 @@ public class HeliMissileLaunchScript : MonoBehaviour {
 	public void FireOneShot(){
 		Vector3 spawnPoint = SpawnPosition.transform.position;
 		// The missile takes the helicopter's rotation; after that it homes on its own.
-		GameObject rocket = Instantiate(missile, spawnPoint, transform.rotation) as GameObject;
+		Instantiate(missile, spawnPoint, transform.rotation);
 	}
 
 	private Timer CreateTimer(float delay_){
@@ -40,6 +40,6 @@ public class HeliMissileLaunchScript : MonoBehaviour {
 
 	void OnDestroy () {
 		// The timer is an object of its own, so it goes with the helicopter.
-		if (SniperFireTimer) Destroy (SniperFireTimer.gameObject);
+		if (MissileFireTimer) Destroy (MissileFireTimer.gameObject);
 	}
 }

@@ -14,7 +14,7 @@ public class MachineGunFiring : MonoBehaviour {
 	public GameObject player;
 	private int enemyLayer;
 	GameObject Target;
-	GameObject thisMissile;
+	GameObject thisBullet;
 	public Camera PlayerCamera;
 	public Camera MachineGunCamera;
 	public GameObject MachineGunSpawnPosition;
@@ -33,8 +33,8 @@ public class MachineGunFiring : MonoBehaviour {
 	/// Screen size is read once when the object is created, with integer division: width 1081 gives
 	/// 540.
 	/// </summary>
-	float xxx = Screen.width/2;
-	float yyy = Screen.height/2;
+	float centerX = Screen.width/2;
+	float centerY = Screen.height/2;
 
 	// Use this for initialization
 	void Start () {
@@ -49,10 +49,9 @@ public class MachineGunFiring : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		Ray ray = PlayerCamera.ScreenPointToRay(new Vector3( xxx , yyy, 0));
 		
 		
-		Ray ray2 = MachineGunCamera.ScreenPointToRay(new Vector3( xxx , yyy, 0));
+		Ray ray2 = MachineGunCamera.ScreenPointToRay(new Vector3( centerX , centerY, 0));
 		
 		RaycastHit hitInfo;
 		if (Physics.Raycast(ray2, out hitInfo)) {
@@ -134,16 +133,16 @@ public class MachineGunFiring : MonoBehaviour {
 
 	public void FireMachineGunShot() {
 
-		float xxx = Screen.width/2;
-		float yyy = Screen.height/2;
-		Ray ray2 = MachineGunCamera.ScreenPointToRay(new Vector3( xxx , yyy, 0));
+		float centerX = Screen.width/2;
+		float centerY = Screen.height/2;
+		Ray ray2 = MachineGunCamera.ScreenPointToRay(new Vector3( centerX , centerY, 0));
 		Debug.DrawRay(ray2.origin, ray2.direction * 1000, Color.yellow);
-		Debug.DrawRay(new Vector3( xxx , yyy, 0), transform.forward);
+		Debug.DrawRay(new Vector3( centerX , centerY, 0), transform.forward);
 		RaycastHit hitInfo;
 		Vector3 spawnPos = MachineGunSpawnPosition.transform.position;
 		// A bullet object spawns on every shot. Damage comes from the centre-screen raycast below.
-		thisMissile = Instantiate(Bullet,spawnPos, transform.rotation) as GameObject;
-		thisMissile.transform.rotation = MachineGunSpawnPosition.transform.rotation;
+		thisBullet = Instantiate(Bullet,spawnPos, transform.rotation) as GameObject;
+		thisBullet.transform.rotation = MachineGunSpawnPosition.transform.rotation;
 		if (Physics.Raycast(ray2, out hitInfo)) {
 			if(hitInfo.collider.tag == "IslandEnemyHead" || hitInfo.collider.tag == "IslandEnemyBody")
 			{

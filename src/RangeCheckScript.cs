@@ -16,7 +16,7 @@ public class RangeCheckScript : MonoBehaviour
 	float dist;
 	public GameObject Spawn;
 	bool FireButtonTapped;
-	Timer HeliFireTimer;
+	Timer MissileFireTimer;
 	
 	RaycastHit hit ;
 	Ray ray;
@@ -24,8 +24,8 @@ public class RangeCheckScript : MonoBehaviour
 	void Start ()
 	{
 		enemyLayer = 1 << LayerMask.NameToLayer ("EnemyBase");
-		HeliFireTimer = CreateTimer (1.0f);
-		HeliFireTimer.StartTimer ();
+		MissileFireTimer = CreateTimer (1.0f);
+		MissileFireTimer.StartTimer ();
 		FireButtonTapped = false;
 	}
 	
@@ -45,8 +45,7 @@ public class RangeCheckScript : MonoBehaviour
 	
 		#if UNITY_IPHONE || UNITY_ANDROID
 		if (Input.touchCount > 0) {
-			int touchCount = Input.touchCount;
-			for (int i = 0, len = touchCount; i < len; i++) {
+			for (int i = 0, len = Input.touchCount; i < len; i++) {
 				ray = HudCamera.ScreenPointToRay (Input.GetTouch (i).position);
 				Debug.Log ("Hello");
 				if (Physics.Raycast (ray, out hit)) {
@@ -58,13 +57,13 @@ public class RangeCheckScript : MonoBehaviour
 							hit.collider.gameObject.SetActive (false);
 							EnemyPosition = hitColliders [0].transform.position;
 
-							if (HeliFireTimer.Toggle ()) {
+							if (MissileFireTimer.Toggle ()) {
 
 
 								MissileCamera.SetActive (true);
-								GameObject Bullet = Instantiate (MissileProjectile, Spawn.transform.position, this.transform.rotation) as GameObject;
-								Bullet.transform.LookAt (EnemyPosition);
-								iTween.MoveTo (Bullet, iTween.Hash ("position", EnemyPosition, "EaseType", "linear", "speed", 400, "time", 0.5f));
+								GameObject missile = Instantiate (MissileProjectile, Spawn.transform.position, this.transform.rotation) as GameObject;
+								missile.transform.LookAt (EnemyPosition);
+								iTween.MoveTo (missile, iTween.Hash ("position", EnemyPosition, "EaseType", "linear", "speed", 400, "time", 0.5f));
 							}
 						}
 					}
