@@ -35,7 +35,7 @@ public class HeliAIScriptPoliceChase : MonoBehaviour {
 
 		if (MovementTimer.Toggle ()) {
 			// Flips between moving and firing each time the 7 second timer fires.
-			isHeliMoving = (isHeliMoving) ? false : true;
+			isHeliMoving = !isHeliMoving;
 		}
 
 

@@ -106,7 +106,7 @@ public class JoyStickcontrolll : MonoBehaviour {
 	public Vector3 GetPosition ()
 	{
 		// Example: with radius 3 and the knob 1.5 units right of rest, this returns (0.5, 0, 0).
-		return (transform.position - oldPosition) / radius * 1;
+		return (transform.position - oldPosition) / radius;
 	}
 	
 	void OnMouseDownEvent(Vector2 touch)

@@ -29,7 +29,6 @@ public class LevelsBackgroundSmoothMovement : MonoBehaviour {
 	void Update () {
 		
 		if(Input.touchCount > 0){
-			Touch newTouch = Input.GetTouch(0);
 			
 			x += Input.GetTouch(0).deltaPosition.x;
 			y += Input.GetTouch(0).deltaPosition.y;

@@ -4,7 +4,7 @@ using System.Collections;
 public class LightningScript : MonoBehaviour {
 
 	public GameObject EffectLight;
-	private bool LightningStatus = new bool();
+	private bool LightningStatus;
 	// Use this for initialization
 	void Start () {
 

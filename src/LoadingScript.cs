@@ -6,7 +6,6 @@ public class LoadingScript : MonoBehaviour {
 	private int blockNum;
 	// Use this for initialization
 	void Start () {
-		animateLoadingBlocks();
 		StartCoroutine("animateLoadingBlocks");
 		StartCoroutine("replaceScene");
 	}

@@ -158,7 +158,7 @@ public class NavmeshAgentScript: MonoBehaviour
 		GameObject.Find ("Broadcaster").SendMessage ("EnemySoldierDestroyed");
 		GameObject.Find ("GameController").SendMessage ("HideHUDLayer");
 		Debug.Log ("In initialize death");
-		EnemySoldierCamera.GetComponent<Camera> ().enabled = true;
+		EnemySoldierCamera.enabled = true;
 		isDestroyed = true;
 		GetComponent<Animation> ().CrossFade (anim.DeathAnimation.name, 0.1f);
 	}
