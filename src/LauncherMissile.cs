@@ -6,11 +6,11 @@ using UnityEngine;
 /// </summary>
 public class LauncherMissile : MonoBehaviour {
 
-	//1. Assign Smoke coming out of missile
+	// Assign Smoke coming out of missile
 	public GameObject Smoke;
 	private ParticleSystem smokeParticles;
-	//3. Create an igintion delay timer and speed acceleration
-	//5. Timer Duration
+	// Create an ignition delay timer and speed acceleration
+	// Timer Duration
 	public float timerDuration = 1f;
 	private Timer ignitionTimer;
 	private bool isMissileLaunched;
@@ -20,7 +20,7 @@ public class LauncherMissile : MonoBehaviour {
 		// Zero start speed keeps the smoke from drifting before launch.
 		smokeParticles.startSpeed = 0f;
 		Smoke.SetActive(false);
-		//6. Create Timer
+		// Create Timer
 		ignitionTimer = CreateTimer(timerDuration);
 	}
 	
@@ -32,15 +32,15 @@ public class LauncherMissile : MonoBehaviour {
 	public void StartIgnition(){
 		// Once the flag is set, further calls do nothing, so a missile ignites only once.
 		if(!isMissileLaunched){
-			//2. Detach from parent
+			// Detach from parent
 			transform.parent = null;
-			//4. Launch Missile
+			// Launch Missile
 			isMissileLaunched = true;
-			//7. Start Smoke
+			// Start Smoke
 			Smoke.SetActive(true);
-			//8. Start Timer
+			// Start Timer
 			ignitionTimer.StartTimer();
-			//9. Make Missile Fly
+			// Make Missile Fly
 			smokeParticles.startSpeed = -15f;
 		}
 	}
@@ -49,11 +49,11 @@ public class LauncherMissile : MonoBehaviour {
 	
 		if(ignitionTimer.Toggle()){
 			isMissileLaunched = true;
-			//10. Stop Timer
+			// Stop Timer
 			ignitionTimer.Stop();
-			//11. Stop Smoke And Move Missile in same direction
+			// Stop Smoke And Move Missile in same direction
 			smokeParticles.startSpeed = -1f;
-			//12. Enable Movement
+			// Enable Movement
 			transform.SendMessage("SetMoveEnable", true, SendMessageOptions.DontRequireReceiver);
 		}
 	
