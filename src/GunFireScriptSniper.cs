@@ -47,9 +47,9 @@ public class GunFireScriptSniper:MonoBehaviour {
 		
 		Reload = Constants.SniperGunReload;
 		Debug.Log("value of reload"+Reload);
-		// The fire timer has a 2 second duration, so Fire only takes a shot when Toggle reports
-		// it, at most one shot per cycle.
-		SniperFireTimer = CreateTimer(2f);
+		// The fire timer lasts Reload seconds, so Fire only takes a shot when Toggle reports it,
+		// at most one shot per cycle.
+		SniperFireTimer = CreateTimer(Reload);
 		SniperFireTimer.StartTimer ();
 	}
 
